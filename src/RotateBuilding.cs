@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class RotateBuilding : MonoBehaviour 
+{
+	public float rotationAmount;
+	public float rotationSpeed;
+	public Vector3 destEuler = new Vector3(0, 0, 0);
+	private Vector3 currEuler = new Vector3(0, 0, 0);
+	
+
+	void Awake()
+	{
+		// These values override whatever the Inspector holds.
+		rotationAmount = 90;
+		rotationSpeed = 99;
+		transform.eulerAngles = destEuler;
+	}
+
+	void Update()
+	{
+		//Clockwise(-) Counter Clockwise (+)
+		if(Input.GetKeyDown(KeyCode.Backspace))
+		{
+			destEuler.y += rotationAmount;
+
+		}
+		// At 60 fps the factor is 1.65, which Lerp clamps to 1, so the turn snaps.
+		currEuler = Vector3.Lerp(currEuler, destEuler, Time.deltaTime * rotationSpeed);
+		transform.eulerAngles = currEuler;
+	}
+}
