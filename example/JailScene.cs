@@ -87,7 +87,7 @@ public static class JailScene {
 		fakeBall.powerShotColliderRadius = 1;
 		GameObject player = Make("Player1", 5, 0, 5);
 		player.tag = "Player";
-		player.AddComponent<UserControlThirdPerson>();
+		player.AddComponent<UserControlThirdPerson>().playerId = 1;
 		Sphere(player, 0.5f);
 		GameObject dribble = Make("DribbleCollider", 5, 0.5f, 5);
 		dribble.transform.parent = player.transform;
@@ -102,6 +102,7 @@ public static class JailScene {
 		// Aiming, punching, grabbing and kicking.
 		GetTarget aimer = Make("Aimer", 10, 0, 0).AddComponent<GetTarget>();
 		aimer.aimIK = aimer.gameObject.AddComponent<AimIK>();
+		aimer.aimIK.enabled = false;
 		aimer.character = aimer.transform;
 		aimer.targets = new[] { Make("Target1", 10, 0, 4).transform, Make("Target2", 10, 0, 2).transform, Make("Target3", 10, 0, -2).transform };
 		aimer.puppetMaster = prisoner;
@@ -139,6 +140,7 @@ public static class JailScene {
 		kicker.effector = FullBodyBipedEffector.RightFoot;
 		kicker.aimWeight = Ramp(2);
 		kicker.animator = kicker.gameObject.AddComponent<Animator>();
+		kicker.puppetMaster = Puppet("KickerPuppet", false);
 
 		// The sandbox: spawner, movers, line and the slot selection.
 		SpawnManager spawner = Make("Spawner").AddComponent<SpawnManager>();
@@ -163,7 +165,7 @@ public static class JailScene {
 		slots.slots = new RectTransform[3];
 		for (int i = 0; i < 3; i++) {
 			slots.SpawnObjects[i] = Make("Item" + i, active: false);
-			slots.slots[i] = Make("Slot" + i, i * 100, 0, 0).AddComponent<RectTransform>();
+			slots.slots[i] = Make("Slot" + i, 50 + i * 100, 0, 0).AddComponent<RectTransform>();
 		}
 
 		// The text fields of the UI panels.

@@ -59,6 +59,9 @@ public class FakeBall : MonoBehaviour
 			Debug.Log("Collide");
 		}
 		if (IsDoingPowerShot()){
+			if ((powerShotStoppingLayers.value & (1 << collision.gameObject.layer)) != 0){
+				StopPowerShot();
+			}
 			return;
 		}
 
@@ -101,6 +104,8 @@ public class FakeBall : MonoBehaviour
 
 	void BecomeControlled()
 	{
+		ControllingFeet = feet;
+		controlAmount = 0;
 	}
 
 	void FixedUpdate()
@@ -206,8 +211,6 @@ public class FakeBall : MonoBehaviour
 	
 	public bool IsDoingPowerShot()
 	{
-		
-		
-		return true;
+		return powerShot;
 	}	
 }

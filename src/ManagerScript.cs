@@ -80,8 +80,8 @@ public class ManagerScript : MonoBehaviour {
 	void Update(){
 		// The slider runs from 0 to 1 as timer climbs from 0 to its cap of 5.
 		BullettimeSlider.value = timer / 5;
-		// Order matters: the Esc and bullet-time blocks below assign Time.timeScale again, and the
-		// last assignment in the frame is the one in effect.
+		// Order matters: this block sets the time scale each frame (stopped while the gamepad window
+		// shows), then Esc stops it and bullet time slows it; the last assignment is the one in effect.
 		if (ToggleGamepad) {
 			GamepadWindow.SetActive (true);
 			Time.timeScale = 0;
@@ -117,7 +117,6 @@ public class ManagerScript : MonoBehaviour {
 			Time.timeScale = 0;
 			Help.SetActive (true);
 		} else {
-			Time.timeScale =1;
 			Help.SetActive(false);
 		}
 		// Bullet-time budget: timer gains scaled time while active, and above 5 bullet time ends
@@ -147,7 +146,6 @@ public class ManagerScript : MonoBehaviour {
 			if (!Bullettime){
 				Camera.gameObject.GetComponent<ColorCorrectionCurves>().enabled = false;
 				Camera.gameObject.GetComponent<VignetteAndChromaticAberration>().enabled = false;
-				Time.timeScale = 1f;
 			puppetMaster.mode = PuppetMaster.Mode.Active;
 			}
 	}

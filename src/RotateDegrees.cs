@@ -10,7 +10,7 @@ public class RotateDegrees : MonoBehaviour {
 	{
 		if(Input.GetKey("space"))
 		{
-
+			transform.eulerAngles = Vector3.Lerp(startRotation, endRotation, Mathf.PingPong(Time.time * speed, 1));
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using RootMotion.FinalIK;
+using RootMotion.Dynamics;
 
 namespace RootMotion.Demos {
 	public class KickBall: MonoBehaviour {
@@ -22,11 +23,13 @@ namespace RootMotion.Demos {
 		public float dist;
 		public Rigidbody rb;
 		public float forward;
+		public PuppetMaster puppetMaster;
 		void Start () {
 			// The IK components stay disabled so their solvers run only through the manual Update
 			// calls below.
 			ik.enabled = false;
 			if (aim != null) aim.enabled = false;
+			puppetMaster.OnRead += OnPuppetMasterRead;
 		}
 
 		void Update () {
