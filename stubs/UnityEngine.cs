@@ -55,6 +55,7 @@ namespace UnityEngine {
 			c.gameObject = this;
 			c.name = name;
 			if (c is Transform t) {
+				if (transform != null) t.position = transform.position;
 				components.Remove(transform);
 				transform = t;
 			}
