@@ -74,7 +74,7 @@ public class FightTests : SceneTest {
 		FBIKBoxing_new boxer = Get<FBIKBoxing_new>("Boxer");
 		KickBall kicker = Get<KickBall>("Kicker");
 		Play("move BoxTarget 23 0 0", "move KickTarget 33 0 0", "", "0.Grab Q", "0.Grab Q");
-		Assert.NotEqual(600, boxer.Behaviorpuppet.collisionResistance.floatValue);
+		Assert.Equal(0, boxer.ik.solver.GetEffector(boxer.effector).position.x);
 		Assert.Equal(0, boxer.rb.velocity.magnitude);
 		Assert.Equal(0, kicker.ik.solver.GetEffector(kicker.effector).positionWeight);
 	}
