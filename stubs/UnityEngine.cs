@@ -414,7 +414,7 @@ namespace UnityEngine {
 			}
 		}
 
-		public static List<T> Live<T>() { return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList(); }
+		internal static List<T> Live<T>() { return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList(); }
 		static void Each(string method) {
 			foreach (MonoBehaviour s in Live<MonoBehaviour>())
 				if (s.started && s.enabled && s && s.gameObject.activeInHierarchy) Call(s, method);
