@@ -450,6 +450,7 @@ namespace UnityEngine {
 			if (o is GameObject g) {
 				objects.Remove(g);
 				g.transform.parent = null;
+				foreach (Component c in g.components) c.destroyed = true;
 			} else if (o is Component c) {
 				c.gameObject.components.Remove(c);
 			}
