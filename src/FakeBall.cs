@@ -152,6 +152,7 @@ public class FakeBall : MonoBehaviour
 		// Waits 0.5 s of scaled time, and a held Kick keeps adding strength until then. The shot
 		// is flat, unlike DoShoot's 0.2 upward lift.
 		yield return new WaitForSeconds (0.5f);
+		if (ControllingFeet == null) yield break;
 		strength = Mathf.Clamp01(strength);
 		float shootForce = Mathf.Lerp(minShootForce, maxShootForce, strength);
 		Vector3 force = (ControllingFeet.transform.forward + (Vector3.up * 0f)).normalized * shootForce;	

@@ -24,14 +24,16 @@ public class Punch : MonoBehaviour
     private Player player;
     public Collider[] colliders;
 
+    int playersInside;
+
     /// <summary>
-    /// One shared flag: if two players are inside and one leaves, it is cleared while the other
-    /// remains.
+    /// Set while at least one player is inside; it is cleared when the last one leaves.
     /// </summary>
     void OnTriggerEnter(Collider collision)
     {
         if (collision.gameObject.tag == "Player")
         {
+            playersInside++;
             ispunchable = true;
         }
     }
@@ -39,7 +41,8 @@ public class Punch : MonoBehaviour
     {
         if (collision.gameObject.tag == "Player")
         {
-            ispunchable = false;
+            playersInside--;
+            ispunchable = playersInside > 0;
         }
     }
 
@@ -81,9 +84,10 @@ public class Punch : MonoBehaviour
         {
             StartCoroutine(Punching());
         }
-        // While both stay true, a new blast starts every frame.
+        // One blast per punch: the punch is used up when its blast starts.
         if (ispunchable && ispunching)
         {
+            ispunching = false;
             StartCoroutine(Explode());
         }
         if (explode && !routineStarted)

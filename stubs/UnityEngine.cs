@@ -89,6 +89,7 @@ namespace UnityEngine {
 			Engine.Resume(c);
 			return c;
 		}
+		public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
 		public void Invoke(string methodName, float time) { StartCoroutine(Later(methodName, time)); }
 		IEnumerator Later(string methodName, float time) {
 			yield return new WaitForSeconds(time);

@@ -31,6 +31,9 @@ public class BallTests : SceneTest {
 		Assert.Equal(25, Body.velocity.x, 2);
 		Assert.Equal(0, Body.velocity.z, 2);
 		Assert.Null(Ball.ControllingFeet);
+		Play("1.Kick", "", "wait 0.6");
+		Assert.Equal(25, Body.velocity.x, 2);
+		Assert.Equal("", errors.ToString());
 	}
 
 	[Fact]

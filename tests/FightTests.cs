@@ -21,7 +21,10 @@ public class FightTests : SceneTest {
 	[Fact]
 	public void PunchBlast() {
 		Play("move Player1 -30 0 0", "0.Hit", "", "");
-		Assert.True(Get<Rigidbody>("Crate").velocity.x > 0);
+		Vector3 blast = Get<Rigidbody>("Crate").velocity;
+		Assert.True(blast.x > 0);
+		Play("wait 0.5");
+		Assert.Equal(blast, Get<Rigidbody>("Crate").velocity);
 	}
 
 	[Fact]
@@ -54,6 +57,11 @@ public class FightTests : SceneTest {
 		Assert.Equal(PuppetMaster.State.Alive, boxer.puppetMaster.state);
 		Play("0.Kick", "");
 		Assert.Contains("Kick", boxer.animator.triggers);
+		boxer.aim = null;
+		Play("0.Grab");
+		Assert.Equal(1, boxer.ik.solver.GetEffector(boxer.effector).positionWeight);
+		Play("move BoxTarget 23 0 0", "");
+		Assert.Equal(0, boxer.ik.solver.GetEffector(boxer.effector).positionWeight);
 	}
 
 	[Fact]

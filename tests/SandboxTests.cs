@@ -59,8 +59,10 @@ public class SandboxTests : SceneTest {
 		Play("wait 0.5", "send Camera Shake", "");
 		Vector3 jolted = Position("Camera");
 		Assert.NotEqual(-10, jolted.z);
-		Play("wait 1");
+		Play("wait 1", "");
 		Vector3 still = Position("Camera");
+		Assert.Equal(-10, still.z, 3);
+		Assert.Equal(2, still.y, 3);
 		Play("");
 		Assert.Equal(still, Position("Camera"));
 	}

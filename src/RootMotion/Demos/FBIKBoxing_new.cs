@@ -71,7 +71,7 @@ namespace RootMotion.Demos {
 		// Pull uses the same 2-unit range as the grab IK; the force points from target toward
 		// dude.
 		if (player.GetButton ("Grab") && dist < 2) {
-			rb.AddForce((dude.transform.position - target.transform.position).normalized * forward * Time.smoothDeltaTime);
+			rb.AddForce((dude.transform.position - target.transform.position).normalized * forward * Time.fixedDeltaTime);
 		}
 		}
 
@@ -83,6 +83,7 @@ namespace RootMotion.Demos {
 				}
 
 			if (player.GetButtonDown ("Dive")) {
+				StopAllCoroutines();
 				StartCoroutine(TestCoroutine());
 			}
 
@@ -92,7 +93,7 @@ namespace RootMotion.Demos {
 			
 		}
 		/// <summary>
-		/// Each Dive press starts its own coroutine, resurrecting 3 s of scaled time later.
+		/// Each Dive press restarts the coroutine, resurrecting 3 s of scaled time after the last press.
 		/// </summary>
 		IEnumerator TestCoroutine() {
 			puppetMaster.Kill(stateSettings);
@@ -108,7 +109,7 @@ namespace RootMotion.Demos {
 				if (player.GetButtonDown ("Grab") && dist < 2) {
 					Behaviorpuppet.collisionResistance.floatValue = 600;
 					ik.enabled = true;
-					aim.enabled = true;
+					if (aim != null) aim.enabled = true;
 					float inputAmp = 1f;
 					ik.solver.GetEffector (effector).position = target.position;
 					ik.solver.GetEffector (effector).positionWeight = inputAmp * weight;
@@ -126,9 +127,9 @@ namespace RootMotion.Demos {
 			if (player.GetButtonUp("Grab") || dist > 2) {
 			Behaviorpuppet.collisionResistance.floatValue = 300;
 				ik.enabled = false;
-				aim.solver.IKPositionWeight = 0;
+				if (aim != null) aim.solver.IKPositionWeight = 0;
 				ik.solver.GetEffector (effector).positionWeight = 0;
-				aim.enabled = false;
+				if (aim != null) aim.enabled = false;
 			}
 		}	
 	}
