@@ -17,7 +17,7 @@ public class Killing : MonoBehaviour {
 	void Awake () {
 		// Found by name; needs a scene object "Manager" carrying ManagerScript.
 		Manager = GameObject.Find ("Manager");
-		puppetMaster = GetComponent ("PuppetMaster") as PuppetMaster;
+		puppetMaster = GetComponent<PuppetMaster>();
 	}
 	
 	// Update is called once per frame

@@ -63,7 +63,6 @@ namespace UnityEngine {
 		}
 		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 		public T GetComponent<T>() { return GetComponents<T>().FirstOrDefault(); }
-		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type); }
 		public static GameObject Find(string name) { return Engine.objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy); }
 		public void SendMessage(string methodName, object value = null) {
 			foreach (MonoBehaviour s in GetComponents<MonoBehaviour>()) Engine.Call(s, methodName, value);
@@ -74,7 +73,6 @@ namespace UnityEngine {
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
 	}
 
 	public class Behaviour : Component {
