@@ -41,7 +41,7 @@ public class SlotSelect : MonoBehaviour {
 		// exists.
 		DestroyImmediate(selectedObject, true);
 		// The parameter shadows the field; the index is used unchecked.
-		selectedObject = Instantiate(SpawnObjects[nav1Pos], displayAt.transform.position, displayAt.transform.rotation) as GameObject;
+		selectedObject = Instantiate(SpawnObjects[nav1Pos], displayAt.transform.position, displayAt.transform.rotation);
 		selectedObject.gameObject.SetActive(true);
 	}
 }

@@ -22,8 +22,8 @@ public class SpawnManager : MonoBehaviour {
 	/// </summary>
 	public void SpawnBouncher () {
 
-		GameObject Bouncers = Instantiate(Bouncer, new Vector3(0, 0.75f, 0), Quaternion.identity) as GameObject;
-		Bouncers.transform.parent = BouncherSlot.transform;
+		GameObject bouncer = Instantiate(Bouncer, new Vector3(0, 0.75f, 0), Quaternion.identity);
+		bouncer.transform.parent = BouncherSlot.transform;
 
 	}
 
@@ -40,8 +40,8 @@ public class SpawnManager : MonoBehaviour {
 
 	public void SpawnBouncherUP () {
 
-		GameObject BouncersUP = Instantiate(BouncerUP, new Vector3(0, 0.75f, 0), Quaternion.identity) as GameObject;
-		BouncersUP.transform.parent = BouncherUPSlot.transform;
+		GameObject bouncerUP = Instantiate(BouncerUP, new Vector3(0, 0.75f, 0), Quaternion.identity);
+		bouncerUP.transform.parent = BouncherUPSlot.transform;
 
 	}
 
@@ -55,8 +55,8 @@ public class SpawnManager : MonoBehaviour {
 
 	public void SpawnRamp () {
 
-		GameObject RampUP = Instantiate(Ramp, new Vector3(0, 0.34f, 0), Quaternion.identity) as GameObject;
-		RampUP.transform.parent = RampSlot.transform;
+		GameObject ramp = Instantiate(Ramp, new Vector3(0, 0.34f, 0), Quaternion.identity);
+		ramp.transform.parent = RampSlot.transform;
 
 	}
 
