@@ -39,7 +39,7 @@ public class FakeBall : MonoBehaviour
 		normalColliderRadius = GetComponent<SphereCollider>().radius;
 		// Starts as the ball's own transform, so FixedUpdate treats the ball as controlled until a
 		// DribbleCollider takes over.
-		ControllingFeet = transform.gameObject.transform;
+		ControllingFeet = transform;
 		player = ReInput.players.GetPlayer (playerId);
 		rb = GetComponent<Rigidbody>();
 		

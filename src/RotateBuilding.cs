@@ -4,8 +4,8 @@ public class RotateBuilding : MonoBehaviour
 {
 	public float rotationAmount;
 	public float rotationSpeed;
-	public Vector3 destEuler = new Vector3(0, 0, 0);
-	private Vector3 currEuler = new Vector3(0, 0, 0);
+	public Vector3 destEuler = Vector3.zero;
+	private Vector3 currEuler = Vector3.zero;
 	
 
 	void Awake()

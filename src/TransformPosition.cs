@@ -17,6 +17,6 @@ public class TransformPosition : MonoBehaviour {
 	{
 		Object.transform.position = Center.transform.position;
 		// Velocity is cleared so the ball rests at the center; Recenter keeps it.
-		Object.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 0f);
+		Object.GetComponent<Rigidbody>().velocity = Vector3.zero;
 	}
 }
