@@ -21,7 +21,7 @@ public class UidisbaleTextfieldinteraction : MonoBehaviour, IPointerEnterHandler
 	/// While the pointer is over this element, ManagerScript is off and the four fields accept
 	/// input; exit reverses both.
 	/// </summary>
-	public void OnPointerEnter(PointerEventData dataName) 
+	public void OnPointerEnter(PointerEventData eventData) 
 	{
 		Manager.GetComponent<ManagerScript>().enabled = false;
 		RedWith.interactable = true;
@@ -30,7 +30,7 @@ public class UidisbaleTextfieldinteraction : MonoBehaviour, IPointerEnterHandler
 		BlueHeight.interactable = true;
 	}
 
-	public void OnPointerExit(PointerEventData dataName) 
+	public void OnPointerExit(PointerEventData eventData) 
 	{
 		Manager.GetComponent<ManagerScript>().enabled = true;
 		RedWith.interactable = false;

@@ -84,7 +84,7 @@ namespace RootMotion.Demos {
 
 			if (player.GetButtonDown ("Dive")) {
 				StopAllCoroutines();
-				StartCoroutine(TestCoroutine());
+				StartCoroutine(Dive());
 			}
 
 			if(player.GetButtonUp ("Kick")) {
@@ -95,7 +95,7 @@ namespace RootMotion.Demos {
 		/// <summary>
 		/// Each Dive press restarts the coroutine, resurrecting 3 s of scaled time after the last press.
 		/// </summary>
-		IEnumerator TestCoroutine() {
+		IEnumerator Dive() {
 			puppetMaster.Kill(stateSettings);
 			yield return new WaitForSeconds(3);
 			puppetMaster.Resurrect();
